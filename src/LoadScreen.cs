@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LoadScreen : MonoBehaviour
+{
+	public static LoadScreen instance = null;
+	
+	private void Awake()
+	{
+		instance = this;
+	}
+}

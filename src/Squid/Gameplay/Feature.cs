@@ -1,0 +1,8 @@
+namespace Squid.Gameplay
+{
+	public enum Feature
+	{
+		Ink,
+		Boost
+	}
+}

@@ -1,0 +1,9 @@
+namespace Squid.Gameplay
+{
+	public enum FeatureAllowed
+	{
+		Always,
+		AfterTutorial,
+		AfterTutorialAlwaysEditor
+	}
+}

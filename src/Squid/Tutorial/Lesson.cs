@@ -1,0 +1,8 @@
+namespace Squid.Tutorial
+{
+	public enum Lesson
+	{
+		Ink,
+		Boost
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SquidEat : MonoBehaviour
+{
+	public float FoodLevel = 0;
+}
