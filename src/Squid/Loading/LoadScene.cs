@@ -6,7 +6,7 @@ namespace Squid.Loading
 		
 		public class FE : LoadScene
 		{
-			// Handed on to the front end.
+			// Kept for the front end.
 			public bool flag;
 			
 			public FE(bool flag)
