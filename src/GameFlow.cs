@@ -133,14 +133,14 @@ public class GameFlow : MonoBehaviour
         AudioSettings.instance.ToggleMusic();
         AudioSettings.instance.ToggleSFX();
 
-        // On the win screen only the sounds are toggled; the pause panel, timeScale and OnPaused
-        // are left alone.
+        FunGame.isPaused = true;
+        // On the win screen only the sounds are toggled and the game marked paused; the pause
+        // panel, timeScale and OnPaused are left alone.
         if (!FunGame.isWinScreen)
 		{
 			GameGUI.Clear();
 			PausePanel.instance.SlideIn();
 			Time.timeScale = 0;
-			FunGame.isPaused = true;			
 			panelMan.BringInImmediate("Panel Pause");
 			OnPaused();
 			
@@ -505,6 +505,7 @@ public class GameFlow : MonoBehaviour
 	
 	private IEnumerator FillFoodBarToBoost()
 	{
+		isBoosting = true;
 		Squid.MakeInvulnerable();
 		// Thresholds use the same "+1" rule as IsBigSizeAlready, so the filled bar always passes
 		// that check.
@@ -536,6 +537,7 @@ public class GameFlow : MonoBehaviour
 				yield return new WaitForSeconds(0.02f);
 			}
 		}
+		isBoosting = false;
 	}
 	
 	/// <summary>

@@ -66,8 +66,9 @@ public class GameFlowTests : LevelTest
 		Assert.Equal("3", Get<SpriteText>("Stars").Text);
 		Assert.Equal("pearl", PlayerPrefs.GetString("GalleryTreasures"));
 		Do("GameFlow OnApplicationPause true");
+		Do("GameFlow OnApplicationPause true");
 		Assert.Equal(0, AudioSettings.instance.MusicVolume);
-		Assert.False(FunGame.isPaused || Active("Panel Pause"));
+		Assert.False(Active("Panel Pause"));
 		Assert.Equal(1, Time.timeScale);
 	}
 

@@ -43,6 +43,7 @@ public class SquidTests : LevelTest
 		squid.Size = SquidStats.SquidSize.Small;
 		squid.GetSquidEat().FoodLevel = 0;
 		Do("GameFlow BoostClicked");
+		Do("GameFlow BoostClicked");
 		Assert.Equal(3, InventoryManager.GetConsumableCount(MegaFood.MegaFood));
 		Do("wait 4");
 		Assert.Equal(SquidStats.SquidSize.Big, squid.Size);
