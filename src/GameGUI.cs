@@ -186,8 +186,7 @@ public static class GameGUI
 			            }
 			            try
 			            {	
-				          GameObject tut = gameFlow.tutorialRoot;
-				          tutorial = tut;
+				          tutorial = gameFlow.tutorialRoot;
 			            }
 			            catch(Exception ex)
 			            {
