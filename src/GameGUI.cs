@@ -36,22 +36,22 @@ public static class GameGUI
 	public static void OnStart ()
 	{
 		
-		GameObject g = GameObject.Find ("Panel Gallery");
-		GameObject g2 = GameObject.Find ("Panel Loading");
-		GameObject g3 = GameObject.Find ("Panel Win");
-		GameObject g4 = GameObject.Find ("Panel Pause");
+		GameObject panelGallery = GameObject.Find ("Panel Gallery");
+		GameObject panelLoading = GameObject.Find ("Panel Loading");
+		GameObject panelWin = GameObject.Find ("Panel Win");
+		GameObject panelPause = GameObject.Find ("Panel Pause");
 		
-		if (g != null)
-			g.SetActiveRecursively (false);
+		if (panelGallery != null)
+			panelGallery.SetActiveRecursively (false);
 		
-		if (g2 != null)
-			g2.SetActiveRecursively (false);
+		if (panelLoading != null)
+			panelLoading.SetActiveRecursively (false);
 		
-		if (g3 != null)
-			g3.SetActiveRecursively (false);
+		if (panelWin != null)
+			panelWin.SetActiveRecursively (false);
 		
-		if (g4 != null)
-			g4.SetActiveRecursively (false);
+		if (panelPause != null)
+			panelPause.SetActiveRecursively (false);
 	}
 	
 	public static void DeInit()
